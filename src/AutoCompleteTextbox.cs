@@ -198,6 +198,8 @@ namespace AutoCompleteTextbox
                         if (strKey.Substring(0, nKeyLength).ToLower() == strInput.ToLower())
                         {
                             listBox1.Items.Add(kvp.Value);
+                            // One row per pair: a key match skips the value test.
+                            continue;
                         }
 
                         string strValue = kvp.Value;

@@ -81,11 +81,17 @@ namespace AutoCompleteTextbox
         }
 
         /// <summary>
-        /// Sets both inner boxes so the typed text and the list rows share one font.
+        /// Sets both inner boxes so the typed text and the list rows share one font, and reads it
+        /// back from the text box.
         /// </summary>
         [Browsable(true)]
         public override Font Font
         {
+            get
+            {
+                return textBox1.Font;
+            }
+
             set
             {
                 textBox1.Font = value;

@@ -172,6 +172,7 @@ namespace AutoCompleteTextbox.Tests
             m_control.Font = font;
             Assert.Same(font, m_textBox.Font);
             Assert.Same(font, m_listBox.Font);
+            Assert.Same(font, m_control.Font);
         }
 
         [Fact]
